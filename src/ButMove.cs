@@ -73,6 +73,7 @@ public class ButMove : MonoBehaviour {
 	void Start () {
 		Mashroom = false;
 		jump = false;
+		StopKeyMove = false;
 
 		Pois = false;
 	}
