@@ -93,6 +93,9 @@ public class ButDown : MonoBehaviour {
 		ButMove.but = gameObject.transform.FindChild ("Image").GetComponent<Image> ();
 		ButMove.Gold = Gold;
 		img.sprite = transform.FindChild ("Image").GetComponent<Image> ().sprite;
+		// The step button comes back to its place in the panel; the checks below hide it again
+		// when no tile matches.
+		step.transform.position = step.transform.parent.position;
 		if(ButMove.jump){
 			// Jump looks two tiles away in the four straight directions; x runs 0..13 and y 0..7.
 			if (StarGenWorld.MapX - 2 >= 0) {
