@@ -136,17 +136,25 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return new Vector3(0, 0, angle); } }
 
         /// <summary>Setting it keeps the world position.</summary>
-        public Transform parent { get { return up; } set { SetParent(value); } }
+        public Transform parent
+        {
+            get { return up; }
+            set
+            {
+                var world = position;
+                SetParent(value);
+                position = world;
+            }
+        }
 
         public int childCount { get { return children.Count; } }
 
+        /// <summary>Keeps the local position, so that the child sits in its parent as a layout would place it.</summary>
         public void SetParent(Transform parent)
         {
-            var world = position;
             Detach();
             up = parent;
             (up == null ? Engine.roots : up.children).Add(this);
-            position = world;
         }
 
         internal void Detach()
