@@ -97,7 +97,7 @@ public class ButDown : MonoBehaviour {
 		// when no tile matches.
 		step.transform.position = step.transform.parent.position;
 		if(ButMove.jump){
-			// Jump looks two tiles away in the four straight directions; x runs 0..13 and y 0..7.
+			// Jump looks two tiles away in the four straight directions; x runs 0..14 and y 0..7.
 			if (StarGenWorld.MapX - 2 >= 0) {
 				if (StarGenWorld.map [StarGenWorld.MapX - 2, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX - 2;
@@ -107,7 +107,7 @@ public class ButDown : MonoBehaviour {
 			}
 			// Each later check runs only if none before it matched, so the first match in order
 			// sets ButMove.x and ButMove.y.
-			if (!nothink && StarGenWorld.MapX + 2 <= 13) {
+			if (!nothink && StarGenWorld.MapX + 2 < 15) {
 				if (StarGenWorld.map [StarGenWorld.MapX + 2, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX + 2;
 					ButMove.y = StarGenWorld.MapY;
@@ -139,7 +139,7 @@ public class ButDown : MonoBehaviour {
 		else if(ButMove.Mashroom){
 			// The mushroom move checks the same four neighbours as a normal step, only in another
 			// order.
-			if (StarGenWorld.MapX + 1 <= 13) {
+			if (StarGenWorld.MapX + 1 < 15) {
 				if (StarGenWorld.map [StarGenWorld.MapX + 1, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX + 1;
 					ButMove.y = StarGenWorld.MapY;
@@ -183,7 +183,7 @@ public class ButDown : MonoBehaviour {
 					nothink = true;
 				}	
 			}
-			if (!nothink && StarGenWorld.MapX + 1 <= 13) {
+			if (!nothink && StarGenWorld.MapX + 1 < 15) {
 				if (StarGenWorld.map [StarGenWorld.MapX + 1, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX + 1;
 					ButMove.y = StarGenWorld.MapY;
