@@ -12,13 +12,14 @@ public class Rengen : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
+		Ren = string.Empty;
 		AntiBaf = false;
 		AntiPois = false;
 		string a = transform.FindChild ("Image").GetComponent<Image> ().sprite.name;
 		switch(a){
 		case "Health":
 				// Heals between 5 and 50, since the int maximum is excluded. Other sprites leave
-				// Ren unset.
+				// Ren empty.
 				Ren = UnityEngine.Random.Range (5,51).ToString();
 			break;
 		case "HealthAntiBaf":
