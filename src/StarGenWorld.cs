@@ -49,7 +49,7 @@ public class StarGenWorld : MonoBehaviour
             PlayerPrefs.SetInt("Strnght", 0);
             PlayerPrefs.SetInt("Spirit", 0);
 
-            PlayerPrefs.SetInt("SwordLast", 1);
+            PlayerPrefs.SetInt("SwordLast", 0);
             PlayerPrefs.SetInt("SwordNewS", 0);
             PlayerPrefs.SetInt("SwordLastS", 0);
             PlayerPrefs.SetInt("SwordNew", 0);
@@ -957,9 +957,8 @@ public class StarGenWorld : MonoBehaviour
 
     public void NewWorld()
     {
-        // The level number is bumped before the board is built, so the level checks in RandomEvent
-        // and CreatMonster see the new level.
-        PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
+        // ButMove.Move bumps the level number before it calls this, so the level checks in
+        // RandomEvent and CreatMonster see the new level.
         // Boss stage: the left columns 0–6 are rolled normally, and columns 7–14 become inert
         // Notch tiles with ButDown switched off. No exit is placed.
         if (PlayerPrefs.GetInt("Level") >= 32)
