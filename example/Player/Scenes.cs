@@ -183,7 +183,7 @@ public static class Scenes
         return button;
     }
 
-    public static Text TextOf(GameObject holder)
+    static Text TextOf(GameObject holder)
     {
         return holder.transform.Find("Text").GetComponent<Text>();
     }

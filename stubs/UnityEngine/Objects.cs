@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        public bool active { get { return self; } set { self = value; } }
+        public bool active { get { return self; } }
 
         public bool activeInHierarchy
         {
