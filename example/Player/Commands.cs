@@ -68,8 +68,9 @@ public static class Commands
         if (Engine.Scene == "game")
             for (int j = 0; j < 8; j++)
                 Console.WriteLine(string.Concat(Enumerable.Range(0, 15).Select(i => Cell(StarGenWorld.map[i, j]))));
-        foreach (var root in Roots())
-            Print(root, root.name);
+        var canvas = GameObject.Find("Canvas");
+        if (canvas != null)
+            Print(canvas, "Canvas");
     }
 
     static string Cell(GameObject tile)
@@ -79,11 +80,6 @@ public static class Commands
         var name = tile.transform.Find("Image").GetComponent<Image>().sprite.name;
         name = name.Substring(0, Math.Min(8, name.Length)).PadRight(8);
         return Lit(tile) ? "[" + name + "]" : " " + name + " ";
-    }
-
-    static IEnumerable<GameObject> Roots()
-    {
-        return new[] { "Canvas", "Main Camera" }.Select(GameObject.Find).Where(root => root != null);
     }
 
     /// <summary>A line per active object on screen that shows something; the board's tiles are shown above.</summary>

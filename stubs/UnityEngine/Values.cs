@@ -54,7 +54,7 @@ namespace UnityEngine
     {
         public float r, g, b, a;
 
-        public Color(float r, float g, float b, float a = 1)
+        Color(float r, float g, float b, float a = 1)
         {
             this.r = r;
             this.g = g;
