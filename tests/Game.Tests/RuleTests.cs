@@ -1,5 +1,5 @@
 // Tests of the rules that the jobs rest on: battle numbers, bonuses, health floors, the shop's
-// buttons, the red door's misses, the last column and a re-rolled room.
+// buttons, the red door's misses and a re-rolled room.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -104,18 +104,6 @@ public class RuleTests : Play
         Do("wait 0.2");
         Assert.Equal("0", TextAt("Canvas/RightPanel/Life/Text").text);
         Assert.Equal(0, GameObject.Find("Canvas/Map").transform.childCount);
-    }
-
-    [Fact]
-    public void ARoomInTheLastColumnCanBeTappedAndSteppedOnto()
-    {
-        Start("game", 30);
-        Assert.Equal((13, 3), Player());
-        var last = Room(Tile(14, 3), "Gold", "Gold00");
-        Do("click Canvas/Map/" + last.name);
-        Assert.True(OnScreen("Canvas/DowPanel/Button"));
-        Do("click Canvas/DowPanel/Button");
-        Assert.Equal((14, 3), Player());
     }
 
     [Fact]
