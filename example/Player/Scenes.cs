@@ -70,6 +70,7 @@ public static class Scenes
         prefabs.SetActive(false);
 
         var canvas = world.Canvas = Make("Canvas", null);
+        canvas.transform.localScale = new Vector3(0.02f, 0.02f, 0.02f);
         Make("Map", canvas);
 
         var down = Make("DowPanel", canvas, 0, -4);
@@ -110,7 +111,8 @@ public static class Scenes
         enemy.AddComponent<Image>();
         enemy.AddComponent<Animator>();
         Make("MonsterHP", battle).AddComponent<Image>();
-        var banner = Make("Banner", battle, 0, 550);
+        var banner = Make("Banner", battle);
+        banner.transform.localPosition = new Vector2(0, 550);
         banner.AddComponent<PanelMove>();
         Make("Text", banner).AddComponent<Text>();
         buttle.At = Attack(battle, "At", buttle.Attack);
@@ -166,13 +168,14 @@ public static class Scenes
         Click(Make("Menu", world.won), world.Win);
     }
 
-    /// <summary>A new object under parent, at the given place relative to it.</summary>
+    /// <summary>A new object under parent, x and y world units from it.</summary>
     static GameObject Make(string name, GameObject parent, float x = 0, float y = 0)
     {
         var made = new GameObject(name);
         if (parent != null)
             made.transform.SetParent(parent.transform);
-        made.transform.localPosition = new Vector2(x, y);
+        var at = made.transform.position;
+        made.transform.position = new Vector2(at.x + x, at.y + y);
         return made;
     }
 

@@ -129,8 +129,14 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return up == null ? localPosition : Add(up.position, localPosition, 1); }
-            set { localPosition = up == null ? value : Add(value, up.position, -1); }
+            get { return up == null ? localPosition : Add(up.position, Times(localPosition, Unit(), 1), 1); }
+            set { localPosition = up == null ? value : Times(Add(value, up.position, -1), Unit(), -1); }
+        }
+
+        /// <summary>The parents' localScales multiplied: one local unit in world units.</summary>
+        Vector3 Unit()
+        {
+            return up == null ? new Vector3(1, 1, 1) : Times(up.Unit(), up.localScale, 1);
         }
 
         public Vector3 eulerAngles { get { return new Vector3(0, 0, angle); } }
@@ -162,9 +168,10 @@ namespace UnityEngine
             (up == null ? Engine.roots : up.children).Remove(this);
         }
 
+        /// <summary>Moves that many world units.</summary>
         public void Translate(float x, float y, float z)
         {
-            localPosition = Add(localPosition, new Vector3(x, y, z), 1);
+            localPosition = Add(localPosition, Times(new Vector3(x, y, z), Unit(), -1), 1);
         }
 
         public void Rotate(float x, float y, float z)
@@ -191,6 +198,12 @@ namespace UnityEngine
         static Vector3 Add(Vector3 a, Vector3 b, float sign)
         {
             return new Vector3(a.x + sign * b.x, a.y + sign * b.y, a.z + sign * b.z);
+        }
+
+        /// <summary>a times b for each axis, or a divided by b when power is -1.</summary>
+        static Vector3 Times(Vector3 a, Vector3 b, int power)
+        {
+            return power == 1 ? new Vector3(a.x * b.x, a.y * b.y, a.z * b.z) : new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
         }
     }
 

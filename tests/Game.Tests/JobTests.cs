@@ -298,12 +298,16 @@ public class JobTests : Play
         Assert.Equal("Monster09", GameObject.Find("Canvas/Buttle/Enemy").GetComponent<Image>().sprite.name);
         Assert.Matches("^9[1-9]%$", TextAt("Canvas/Buttle/At/CH").text);
         Assert.Equal(new[] { "5", "7", "10" }, new[] { "At", "SUA", "SNA" }.Select(b => TextAt("Canvas/Buttle/" + b + "/DM").text));
+        Do("click Canvas/Buttle/At");
+        Assert.True(OnScreen("Canvas/Buttle/Number"));
+        Do("wait 8");
+        Assert.True(GameObject.Find("Canvas/Buttle/At").GetComponent<Button>().interactable);
         Fight();
         Assert.Contains("Player won", Log());
         Assert.True(GameObject.Find("Canvas/Buttle/MonsterHP").GetComponent<Image>().fillAmount <= 0);
         Assert.Contains(Log(), line => line == "Player Get Damage: -7" || line == "Player Dodged");
         Assert.Equal(100 - 7 * Log().Count(line => line == "Player Get Damage: -7"), Number("Canvas/RightPanel/Life/Text"));
-        Do("wait 45");
+        Do("wait 4");
         Assert.False(OnScreen("Canvas/Buttle"));
         Assert.False(ButMove.StopKeyMove || Buttle.ButtlePlay);
     }
@@ -368,7 +372,7 @@ public class JobTests : Play
         Tile(14, 4).GetComponent<MonsterPower>().Hp = "5";
         Do("click Canvas/Map/" + Tile(14, 4).name, "click Canvas/DowPanel/Button", "wait 1");
         Fight();
-        Do("wait 45");
+        Do("wait 4");
         Assert.Contains("Player win the game", Log());
         Do("click Canvas/Won/Menu");
         Assert.Equal("Menu", Engine.Scene);

@@ -46,7 +46,7 @@ public class RuleTests : Play
         });
         Do("wait 1");
         for (int turn = 0; turn < 20 && Buttle.ButtlePlay; turn++)
-            Do("click Canvas/Buttle/Arm", "wait 40");
+            Do("click Canvas/Buttle/Arm", "wait 8");
         Assert.Contains("MonsterWon", Log());
         Assert.True(Number("Canvas/RightPanel/Life/Text") <= 0);
         Assert.Equal(0, GameObject.Find("Canvas/Map").transform.childCount);
