@@ -26,6 +26,7 @@ public static class Commands
             case "key":
                 Engine.Press(rest);
                 Engine.Frame();
+                Engine.Frame();
                 break;
             case "swipe":
                 var way = new Dictionary<string, Vector2> { ["up"] = new Vector2(0, 100), ["down"] = new Vector2(0, -100), ["left"] = new Vector2(-100, 0), ["right"] = new Vector2(100, 0) };

@@ -61,7 +61,7 @@ public class JobTests : Play
     {
         Start("game", 17);
         Assert.Equal((14, 0), Player());
-        Room(Tile(13, 0), "Gold", "Gold00");
+        Room(Tile(13, 0), "Baf", "BafMeat");
         Room(Tile(13, 1), "Gold", "Gold00");
         Do("key d", "key w");
         Assert.Equal((14, 0), Player());
@@ -72,6 +72,7 @@ public class JobTests : Play
         Assert.Equal((13, 0), Player());
         Do("swipe down");
         Assert.Equal((13, 1), Player());
+        Assert.Equal(new[] { "Get Meat", "Get" }, Log().Select(line => line.Split(':')[0]));
     }
 
     [Fact]
