@@ -149,6 +149,7 @@ public class ButMove : MonoBehaviour {
 
 	// Компираторы на наличия типа события
 		if (StarGenWorld.map [x, y].GetComponent<MonsterPower> ().enabled) {
+			StopKeyMove = true;
 			// Письмо о боPой
 				GameObject.Find ("Canvas/Log").GetComponent<LogBorder> ().CreateText ("Attack Monster");
 			// Боевка
@@ -541,8 +542,7 @@ public class ButMove : MonoBehaviour {
 
 	// Компаратор на наличия типа события
 		if (obj.GetComponent<MonsterPower> ().enabled) {
-			// Only this overload locks movement before a battle. Move() starts the battle without
-			// setting StopKeyMove.
+			// Both overloads lock movement before a battle; Buttle.BackButtle unlocks it.
 			StopKeyMove = true;
 			// Письмо о боPой
 			GameObject.Find ("Canvas/Log").GetComponent<LogBorder> ().CreateText ("Attack Monster");

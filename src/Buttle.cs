@@ -121,8 +121,8 @@ public class Buttle : MonoBehaviour {
 			transform.FindChild("Enemy").GetComponent<Image>().sprite = null;
 			ButtleStop = false;
 			ButMove.StopKeyMove = false;
-			// Reaching level 32 or more ends the whole game, not just this battle.
-			if(PlayerPrefs.GetInt("Level") >= 32){
+			// A battle the player survives on level 32 or more ends the whole game, not just this battle.
+			if(PlayerPrefs.GetInt("Level") >= 32 && PlayerHP > 0){
 				GameObject.Find("Canvas/Log").GetComponent<LogBorder>().CreateText("Player win the game");
 				for(i = 0; i < 15; i++){
 					for(j = 0; j < 8; j++){

@@ -169,6 +169,7 @@ public class Shop : MonoBehaviour {
 		Spirit1 += 5;
 
 		Spirit.text = Spirit1.ToString ();
+		PlayerPrefs.SetInt("Spirit", PlayerPrefs.GetInt("Spirit") + 5);
 
 		int Money1 = int.Parse (Money.text);
 
@@ -220,6 +221,7 @@ public class Shop : MonoBehaviour {
 		Strenght1 += 5;
 
 		Streanght.text = Strenght1.ToString ();
+		PlayerPrefs.SetInt("Strnght", PlayerPrefs.GetInt("Strnght") + 5);
 
 		int Money1 = int.Parse (Money.text);
 

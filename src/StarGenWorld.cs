@@ -107,9 +107,10 @@ public class StarGenWorld : MonoBehaviour
         // (n-1)%8. Random.Range with int bounds excludes the upper one, so the exit lands on names
         // 1 to 112, which leaves the last column (names 113 to 120) without an exit. The exit is
         // laid over a tile RandomEvent has already filled, so every reward component has to be
-        // switched off again here.
+        // switched off again here and its gold cleared.
         GameObject.Find("Canvas/Map/" + rr.ToString()).transform.FindChild("Image").GetComponent<Image>().sprite = exit;
         GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<ButDown>().txt = "Level Up";
+        GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<ButDown>().Gold = "";
         GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<ArmorSkill>().enabled = false;
         GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<SwordSkill>().enabled = false;
         GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<MonsterPower>().enabled = false;
@@ -1022,6 +1023,7 @@ public class StarGenWorld : MonoBehaviour
             int rr = UnityEngine.Random.Range(1, 113);
             GameObject.Find("Canvas/Map/" + rr.ToString()).transform.FindChild("Image").GetComponent<Image>().sprite = exit;
             GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<ButDown>().txt = "Level Up";
+            GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<ButDown>().Gold = "";
             GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<ArmorSkill>().enabled = false;
             GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<SwordSkill>().enabled = false;
             GameObject.Find("Canvas/Map/" + rr.ToString()).GetComponent<MonsterPower>().enabled = false;

@@ -217,6 +217,7 @@ public class JobTests : Play
     {
         Start("game", 1);
         TextAt("Canvas/RightPanel/Money/Text").text = "100";
+        Step("Baf", "BafGrass");
         Step("Events", "EventWoodDoor");
         Do("wait 1");
         Assert.True(OnScreen("Canvas/Shop"));
@@ -225,13 +226,15 @@ public class JobTests : Play
         Do("click Canvas/Shop/HP");
         Assert.Equal(105, Number("Canvas/RightPanel/Life/Text"));
         Assert.Equal(100 - cost, Number("Canvas/RightPanel/Money/Text"));
+        Do("click Canvas/Shop/Spirit");
         var at = Player();
         Do("key " + Next().key);
         Assert.Equal(at, Player());
         Do("click Canvas/Shop/Exit", "wait 1");
         Assert.False(OnScreen("Canvas/Shop"));
-        Do("key " + Next().key);
+        Step("Rengen", "HealthAntiBaf");
         Assert.NotEqual(at, Player());
+        Assert.Equal(5, Number("Canvas/RightPanel/Spirit/Text"));
     }
 
     [Fact]
@@ -304,13 +307,17 @@ public class JobTests : Play
         Do("wait 8");
         Assert.True(GameObject.Find("Canvas/Buttle/At").GetComponent<Button>().interactable);
         Fight();
+        var at = Player();
+        Do("key " + Next().key);
+        Assert.Equal(at, Player());
         Assert.Contains("Player won", Log());
         Assert.True(GameObject.Find("Canvas/Buttle/MonsterHP").GetComponent<Image>().fillAmount <= 0);
         Assert.Contains(Log(), line => line == "Player Get Damage: -7" || line == "Player Dodged");
         Assert.Equal(100 - 7 * Log().Count(line => line == "Player Get Damage: -7"), Number("Canvas/RightPanel/Life/Text"));
         Do("wait 4");
         Assert.False(OnScreen("Canvas/Buttle"));
-        Assert.False(ButMove.StopKeyMove || Buttle.ButtlePlay);
+        Do("key " + Next().key);
+        Assert.NotEqual(at, Player());
     }
 
     /// <summary>Attacks whenever the attack button is on, until the battle is over.</summary>

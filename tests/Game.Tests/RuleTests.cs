@@ -35,7 +35,7 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void AMonstersKillingBlowEndsTheBattleWithThePlayerDead()
+    public void AMonstersKillingBlowEndsTheBattleWithThePlayerDeadEvenOnTheBossFloor()
     {
         Start("game", 1);
         TextAt("Canvas/RightPanel/Life/Text").text = "5";
@@ -45,12 +45,24 @@ public class RuleTests : Play
             room.GetComponent<MonsterPower>().Attack = "50";
         });
         Do("wait 1");
+        PlayerPrefs.SetInt("Level", 32); // read when the panel has left
         for (int turn = 0; turn < 20 && Buttle.ButtlePlay; turn++)
             Do("click Canvas/Buttle/Arm", "wait 8");
         Assert.Contains("MonsterWon", Log());
         Assert.True(Number("Canvas/RightPanel/Life/Text") <= 0);
         Assert.Equal(0, GameObject.Find("Canvas/Map").transform.childCount);
         Assert.NotNull(GameObject.Find("Canvas/Dead"));
+        Assert.DoesNotContain("Player win the game", Log());
+        Assert.Null(GameObject.Find("Canvas/Won"));
+    }
+
+    [Fact]
+    public void StairsLaidOverAGoldRoomPayNoGold()
+    {
+        Start("game", 54); // the exit is rolled over a gold room left of the player
+        Do("key a");
+        Assert.Equal(new[] { "Level Up" }, Log());
+        Assert.Equal("0", TextAt("Canvas/RightPanel/Money/Text").text);
     }
 
     [Fact]
