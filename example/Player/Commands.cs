@@ -88,7 +88,6 @@ public static class Commands
     {
         if (!obj.activeInHierarchy || path == "Canvas/Map")
             return;
-        var at = obj.transform.position;
         var shown = new List<string>();
         var text = obj.GetComponent<Text>();
         if (text != null && text.enabled && text.text != "")
@@ -103,7 +102,7 @@ public static class Commands
         var turn = obj.transform.eulerAngles.z % 360;
         if (shown.Count > 0 && turn != 0)
             shown.Add("rotation " + Number(turn));
-        if (shown.Count > 0 && Math.Abs(at.x) <= 9 && Math.Abs(at.y) <= 5)
+        if (shown.Count > 0 && Engine.OnScreen(obj.transform.position))
             Console.WriteLine(path + ": " + string.Join(", ", shown));
         for (int i = 0; i < obj.transform.childCount; i++)
             Print(obj.transform.GetChild(i).gameObject, path + "/" + obj.transform.GetChild(i).name);

@@ -46,15 +46,20 @@ namespace UnityEngine
             Input.touchList = new[] { new Touch { phase = phase, position = position } };
         }
 
+        /// <summary>The screen shows x from -9 to 9 and y from -5 to 5.</summary>
+        public static bool OnScreen(Vector3 at)
+        {
+            return Math.Abs(at.x) <= 9 && Math.Abs(at.y) <= 5;
+        }
+
         /// <summary>
         /// A click reaches the button only when it is interactable, its object active in the
-        /// hierarchy and on screen (x from -9 to 9, y from -5 to 5).
+        /// hierarchy and on screen.
         /// </summary>
         public static bool Click(GameObject target)
         {
             var button = target == null || !target.activeInHierarchy ? null : target.GetComponent<UI.Button>();
-            var at = target == null ? default(Vector3) : target.transform.position;
-            if (button == null || !button.interactable || Math.Abs(at.x) > 9 || Math.Abs(at.y) > 5)
+            if (button == null || !button.interactable || !OnScreen(target.transform.position))
                 return false;
             foreach (var call in button.onClick.calls.ToList())
                 Run(call.Target, call.Method, () => call());

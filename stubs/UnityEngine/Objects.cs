@@ -115,8 +115,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Place in the hierarchy. The local position is the position less the parent's position; the
-    /// z rotation is the object's own, in degrees.
+    /// Place in the hierarchy. The position is the parent's position plus the parents' scales times
+    /// the local position; the z rotation is the object's own, in degrees.
     /// </summary>
     public class Transform : Component
     {

@@ -61,8 +61,7 @@ public abstract class Play : IDisposable
 
     protected static bool OnScreen(string path)
     {
-        var at = GameObject.Find(path).transform.position;
-        return Math.Abs(at.x) <= 9 && Math.Abs(at.y) <= 5;
+        return Engine.OnScreen(GameObject.Find(path).transform.position);
     }
 
     protected static GameObject Tile(int i, int j)
