@@ -1,5 +1,5 @@
 // Tests of the rules that the jobs rest on: battle numbers, bonuses, health floors, the shop's
-// buttons, the red door's misses and a re-rolled room.
+// buttons, the red door's misses, a re-rolled room and stairs laid over gold.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
