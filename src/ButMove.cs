@@ -349,13 +349,13 @@ public class ButMove : MonoBehaviour {
 			else if(StarGenWorld.map[x, y].GetComponent<eventdoor>().enabled){
 			// Кровянный портал
 				if(StarGenWorld.map[x, y].GetComponent<eventdoor>().blood){
-					// The portal costs 10 to 24 health. If health drops below zero, every tile in
-					// the 15 by 8 grid is destroyed. An exact 0 does not trigger this.
+					// The portal costs 10 to 24 health. If health drops to zero or below, every tile
+					// in the 15 by 8 grid is destroyed.
 					int HP = int.Parse(PlayerHP.transform.FindChild("Text").GetComponent<Text>().text); // Получение здоровья
 					HP -= Random.Range(10, 25); // Удар кровью
 
 				// Если умирает картинки удалются
-					if(HP < 0){
+					if(HP <= 0){
 						HP = 0;
 						// These bounds must match the size of StarGenWorld.map. The snake checks
 						// use the same 15 and 8.
@@ -721,12 +721,12 @@ public class ButMove : MonoBehaviour {
 				// Кровянный портал
 				if(obj.GetComponent<eventdoor>().blood){
 					int HP = int.Parse(PlayerHP.transform.FindChild("Text").GetComponent<Text>().text); // Получение здоровья
-					// Costs 10 to 24 health. If health goes below zero, the whole 15 by 8 grid is
-					// destroyed, as in Move().
+					// Costs 10 to 24 health. If health goes to zero or below, the whole 15 by 8 grid
+					// is destroyed, as in Move().
 					HP -= Random.Range(10, 25); // Удар кровью
 					
 					// Если умирает картинки удалются
-					if(HP < 0){
+					if(HP <= 0){
 						HP = 0;
 						for(int i = 0; i < 15; ++ i){
 							for(int j = 0; j < 8; ++ j){

@@ -166,7 +166,7 @@ public class Buttle : MonoBehaviour {
 			MonsterSpirit = 0;
 		} 
 		// The cap of 0.95 keeps the basic hit chance at 5% or more.
-		if (MonsterSpirit >= 1) {
+		if (MonsterSpirit > 0.95f) {
 			MonsterSpirit = 0.95f;
 		}
 
@@ -268,6 +268,7 @@ public class Buttle : MonoBehaviour {
 	}
 
 	public void Armor(){
+		ButtonsActive ();
 		LogTxt.GetComponent<Log>().LogActive("0",Color.blue);
 		PanelMove.Move("The course of the Enemy",1);
 	}

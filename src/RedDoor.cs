@@ -105,7 +105,7 @@ public class RedDoor : MonoBehaviour {
 		int a = int.Parse(PlayerHP.transform.FindChild ("Text").GetComponent<Text> ().text);
 		a -=10;
 		// HP is floored at 0. At zero the map is cleared and the panel slides out.
-		if (a < 0) {
+		if (a <= 0) {
 			a = 0;
 			for(int i = 0; i < 15; i++){
 				for(int j = 0; j < 8; j++){

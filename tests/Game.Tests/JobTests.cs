@@ -181,7 +181,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void BloodPortalCostsHealthForABoostAndClearsTheBoardBelowZero()
+    public void BloodPortalCostsHealthForABoostAndClearsTheBoardWhenHealthRunsOut()
     {
         Start("game", 1);
         Step("Events", "EventBlood");
@@ -189,7 +189,8 @@ public class JobTests : Play
         Assert.InRange(life, 76, 90);
         Assert.Contains("Get BloodPortal: -" + life + " HP", Log());
         Assert.True(Number("Canvas/RightPanel/Spirit/Text") + Number("Canvas/RightPanel/Streanght/Text") > 0);
-        TextAt("Canvas/RightPanel/Life/Text").text = "5";
+        Start("game", 1);
+        TextAt("Canvas/RightPanel/Life/Text").text = (100 - life).ToString(); // the same cost leaves exactly 0
         Step("Events", "EventBlood");
         Do("wait 0.1");
         Assert.Equal("0", TextAt("Canvas/RightPanel/Life/Text").text);
@@ -306,6 +307,8 @@ public class JobTests : Play
         Assert.True(OnScreen("Canvas/Buttle/Number"));
         Do("wait 8");
         Assert.True(GameObject.Find("Canvas/Buttle/At").GetComponent<Button>().interactable);
+        Do("click Canvas/Buttle/Arm");
+        Assert.False(GameObject.Find("Canvas/Buttle/At").GetComponent<Button>().interactable);
         Fight();
         var at = Player();
         Do("key " + Next().key);

@@ -106,16 +106,18 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void ARedDoorMissBelowTenHealthLeavesZeroAndClearsTheBoard()
+    public void ARedDoorMissAtTenHealthOrLessLeavesZeroClearsTheBoardAndSlidesOut()
     {
         Start("game", 1);
-        TextAt("Canvas/RightPanel/Life/Text").text = "5";
+        TextAt("Canvas/RightPanel/Life/Text").text = "10";
         Step("Events", "EventRedDoor");
         Do("wait 1");
         JobTests.Stop(far: true);
         Do("wait 0.2");
         Assert.Equal("0", TextAt("Canvas/RightPanel/Life/Text").text);
         Assert.Equal(0, GameObject.Find("Canvas/Map").transform.childCount);
+        Do("wait 2");
+        Assert.False(OnScreen("Canvas/RedDoor"));
     }
 
     [Fact]
