@@ -15,8 +15,7 @@ public class SwordSkill : MonoBehaviour {
 	{
 		// Integer Random.Range excludes the max, so damage lies in [Level+2, 2*(Level+2)]; Level 3
 		// gives 5 to 10. A missing "Level" key reads as 0, giving 2 to 4.
-		int myVariable = UnityEngine.Random.Range((PlayerPrefs.GetInt("Level")+2), ((PlayerPrefs.GetInt("Level") +2)*2)+1);
-		Sword=myVariable.ToString();
+		Sword = UnityEngine.Random.Range(PlayerPrefs.GetInt("Level") + 2, (PlayerPrefs.GetInt("Level") + 2) * 2 + 1).ToString();
 
 		string imageName = transform.FindChild ("Image").GetComponent<Image> ().sprite.name;
 
@@ -47,34 +46,26 @@ public class SwordSkill : MonoBehaviour {
 			{
 				// Bonus lies in [0, Level], drawn separately for Strenght and Spirit; Level 0
 				// always gives 0.
-				int myVariable2 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Strenght=myVariable2.ToString();
-				int myVariable3 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Spirit=myVariable3.ToString();
+				Strenght = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
+				Spirit = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
 				break;
 			}
 		case("GoldSword"):
 			{
-				int myVariable2 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Strenght=myVariable2.ToString();
-				int myVariable3 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Spirit=myVariable3.ToString();
+				Strenght = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
+				Spirit = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
 				break;
 			}
 		case("SuperSword"):
 			{
-				int myVariable2 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Strenght=myVariable2.ToString();
-				int myVariable3 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Spirit=myVariable3.ToString();
+				Strenght = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
+				Spirit = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
 				break;
 			}
 		case("SuperHamer"):
 			{
-				int myVariable2 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Strenght=myVariable2.ToString();
-				int myVariable3 = UnityEngine.Random.Range((0), ((PlayerPrefs.GetInt("Level") + 1)));
-				Spirit=myVariable3.ToString();
+				Strenght = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
+				Spirit = UnityEngine.Random.Range(0, PlayerPrefs.GetInt("Level") + 1).ToString();
 				break;
 			}
 
