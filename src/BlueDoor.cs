@@ -27,7 +27,7 @@ public class BlueDoor : MonoBehaviour {
 	void Start () {
 		// One shared colour drives whichever door is fading, and it is reset to full alpha once
 		// the slide back ends.
-		cl = Door1.GetComponent<Image> ().color;
+		cl = Door1.color;
 	
 	}
 	
@@ -42,7 +42,7 @@ public class BlueDoor : MonoBehaviour {
 				// At 0.02 alpha per frame, a full fade takes about 50 frames, so its speed depends
 				// on frame rate.
 				cl.a -= 0.02f;
-				Door1.GetComponent<Image>().color = cl;
+				Door1.color = cl;
 				if(cl.a <= 0f){
 					open = false;
 					WaitBack = true;
@@ -51,7 +51,7 @@ public class BlueDoor : MonoBehaviour {
 			}
 			if(door == 2){
 				cl.a -= 0.02f;
-				Door2.GetComponent<Image>().color = cl;
+				Door2.color = cl;
 				if(cl.a <= 0f){
 					open = false;
 					WaitBack = true;
@@ -60,7 +60,7 @@ public class BlueDoor : MonoBehaviour {
 			}
 			if(door == 3){
 				cl.a -= 0.02f;
-				Door3.GetComponent<Image>().color = cl;
+				Door3.color = cl;
 				if(cl.a <= 0f){
 					open = false;
 					WaitBack = true;
@@ -100,9 +100,9 @@ public class BlueDoor : MonoBehaviour {
 		}
 		else {
 			cl.a = 1f;
-			Door1.GetComponent<Image>().color = cl;
-			Door2.GetComponent<Image>().color = cl;
-			Door3.GetComponent<Image>().color = cl;
+			Door1.color = cl;
+			Door2.color = cl;
+			Door3.color = cl;
 			BlueBack = false;
 			if(door ==1&&B1.active){B1.GetComponent<ButDown>().Info();
 			Move.GetComponent<ButMove>().Move(B1);}

@@ -38,7 +38,7 @@ public class ButDown : MonoBehaviour {
 			GetComponent<Rengen> ().enabled = false;
 			GetComponent<BAF> ().enabled = false;
 			GetComponent<eventdoor> ().enabled = false;
-			GetComponent<ButDown>().txt= "Level Up";
+			txt= "Level Up";
 			
 		}
 
@@ -90,7 +90,7 @@ public class ButDown : MonoBehaviour {
 		text.text = txt;
 		// Cleared before each search so a hit on an earlier tile does not carry over.
 		nothink = false;
-		ButMove.but = gameObject.transform.FindChild ("Image").GetComponent<Image> ();
+		ButMove.but = transform.FindChild ("Image").GetComponent<Image> ();
 		ButMove.Gold = Gold;
 		img.sprite = transform.FindChild ("Image").GetComponent<Image> ().sprite;
 		// The step button comes back to its place in the panel; the checks below hide it again

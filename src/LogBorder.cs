@@ -58,7 +58,7 @@ public class LogBorder : MonoBehaviour {
 
 	public void CreateText (string txt){
 		// Each entry is a copy of the template text, parented under Content.
-		GameObject t = (GameObject)Instantiate (textlog.gameObject);
+		GameObject t = Instantiate (textlog.gameObject);
 		t.transform.SetParent (Content.transform);
 		t.transform.localScale = new Vector3(1,1,0);
 		t.GetComponent<Text> ().text = txt;

@@ -19,9 +19,8 @@ public class PanelMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (move) {
-			Vector3 moved = transform.localPosition;
 			// Drops to y = 0, holds for 1 second, then retracts.
-			if(moved.y > 0){
+			if(transform.localPosition.y > 0){
 				transform.Translate(0,-0.5f,0);
 			}else{
 				sec += Time.deltaTime;

@@ -93,7 +93,7 @@ public class StarGenWorld : MonoBehaviour
                 map[i, j].name = V.ToString();
                 V++;
                 map[i, j].transform.localScale = new Vector2(0.02f, 0.02f);
-                map[i, j].transform.parent = Canvas.transform.FindChild("Map").transform;
+                map[i, j].transform.parent = Canvas.transform.FindChild("Map");
                 map[i, j].transform.position = new Vector3(x, y, 0);
                 RandomEvent(i, j);
                 y -= 1f;
