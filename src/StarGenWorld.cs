@@ -131,8 +131,7 @@ public class StarGenWorld : MonoBehaviour
     {
         // hp.text has to hold a plain integer at all times, because int.Parse throws on anything
         // else, and that happens every frame.
-        int D = int.Parse(hp.text);
-        if (D <= 0)
+        if (int.Parse(hp.text) <= 0)
         {
             Dead.SetActive(true);
         }
