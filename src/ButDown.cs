@@ -15,7 +15,7 @@ public class ButDown : MonoBehaviour {
 	public string txt;
 	public string Gold;
 
-	bool nothink = false;
+	bool found = false;
 
 
 	// Use this for initialization
@@ -89,7 +89,7 @@ public class ButDown : MonoBehaviour {
 		// Text is taken from txt, which is kept between calls.
 		text.text = txt;
 		// Cleared before each search so a hit on an earlier tile does not carry over.
-		nothink = false;
+		found = false;
 		ButMove.but = transform.FindChild ("Image").GetComponent<Image> ();
 		ButMove.Gold = Gold;
 		img.sprite = transform.FindChild ("Image").GetComponent<Image> ().sprite;
@@ -102,37 +102,37 @@ public class ButDown : MonoBehaviour {
 				if (StarGenWorld.map [StarGenWorld.MapX - 2, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX - 2;
 					ButMove.y = StarGenWorld.MapY;
-					nothink = true;
+					found = true;
 				}
 			}
 			// Each later check runs only if none before it matched, so the first match in order
 			// sets ButMove.x and ButMove.y.
-			if (!nothink && StarGenWorld.MapX + 2 < 15) {
+			if (!found && StarGenWorld.MapX + 2 < 15) {
 				if (StarGenWorld.map [StarGenWorld.MapX + 2, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX + 2;
 					ButMove.y = StarGenWorld.MapY;
-					nothink = true;
+					found = true;
 				}
 				
 			}
 			
-			if (!nothink && StarGenWorld.MapY + 2 <= 7) {
+			if (!found && StarGenWorld.MapY + 2 <= 7) {
 				if (StarGenWorld.map [StarGenWorld.MapX, StarGenWorld.MapY + 2].name == name) {
 					ButMove.x = StarGenWorld.MapX;
 					ButMove.y = StarGenWorld.MapY + 2;
-					nothink = true;
+					found = true;
 				}
 			}
 
-			if (!nothink && StarGenWorld.MapY - 2 >= 0) {
+			if (!found && StarGenWorld.MapY - 2 >= 0) {
 				if (StarGenWorld.map [StarGenWorld.MapX, StarGenWorld.MapY - 2].name == name) {
 					ButMove.x = StarGenWorld.MapX;
 					ButMove.y = StarGenWorld.MapY - 2;
-					nothink = true;
+					found = true;
 				}
 			}
 			// With no reachable match, the step button is moved to (50, 50), off the panel.
-			if (!nothink)
+			if (!found)
 				step.transform.position = new Vector2 (50f, 50f);
 			
 		}
@@ -143,32 +143,32 @@ public class ButDown : MonoBehaviour {
 				if (StarGenWorld.map [StarGenWorld.MapX + 1, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX + 1;
 					ButMove.y = StarGenWorld.MapY;
-					nothink = true;
+					found = true;
 				}
 				
 			}
-			if (!nothink && StarGenWorld.MapX - 1 >= 0) {
+			if (!found && StarGenWorld.MapX - 1 >= 0) {
 				if (StarGenWorld.map [StarGenWorld.MapX - 1, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX - 1;
 					ButMove.y = StarGenWorld.MapY;
-					nothink = true;
+					found = true;
 				}
 			}
-			if (!nothink && StarGenWorld.MapY - 1 >= 0) {
+			if (!found && StarGenWorld.MapY - 1 >= 0) {
 				if (StarGenWorld.map [StarGenWorld.MapX, StarGenWorld.MapY - 1].name == name) {
 					ButMove.x = StarGenWorld.MapX;
 					ButMove.y = StarGenWorld.MapY - 1;
-					nothink = true;
+					found = true;
 				}
 			}
-			if (!nothink && StarGenWorld.MapY + 1 <= 7) {
+			if (!found && StarGenWorld.MapY + 1 <= 7) {
 				if (StarGenWorld.map [StarGenWorld.MapX, StarGenWorld.MapY + 1].name == name) {
 					ButMove.x = StarGenWorld.MapX;
 					ButMove.y = StarGenWorld.MapY + 1;
-					nothink = true;
+					found = true;
 				}
 			}
-			if (!nothink)
+			if (!found)
 				step.transform.position = new Vector2 (50f, 50f);
 
 		}
@@ -180,32 +180,32 @@ public class ButDown : MonoBehaviour {
 				if (StarGenWorld.map [StarGenWorld.MapX - 1, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX - 1;
 					ButMove.y = StarGenWorld.MapY;
-					nothink = true;
+					found = true;
 				}	
 			}
-			if (!nothink && StarGenWorld.MapX + 1 < 15) {
+			if (!found && StarGenWorld.MapX + 1 < 15) {
 				if (StarGenWorld.map [StarGenWorld.MapX + 1, StarGenWorld.MapY].name == name) {
 					ButMove.x = StarGenWorld.MapX + 1;
 					ButMove.y = StarGenWorld.MapY;
-					nothink = true;
+					found = true;
 				}
 				
 			}
-			if (!nothink && StarGenWorld.MapY + 1 <= 7) {
+			if (!found && StarGenWorld.MapY + 1 <= 7) {
 				if (StarGenWorld.map [StarGenWorld.MapX, StarGenWorld.MapY + 1].name == name) {
 					ButMove.x = StarGenWorld.MapX;
 					ButMove.y = StarGenWorld.MapY + 1;
-					nothink = true;
+					found = true;
 				}
 			}
-			if (!nothink && StarGenWorld.MapY - 1 >= 0) {
+			if (!found && StarGenWorld.MapY - 1 >= 0) {
 				if (StarGenWorld.map [StarGenWorld.MapX, StarGenWorld.MapY - 1].name == name) {
 					ButMove.x = StarGenWorld.MapX;
 					ButMove.y = StarGenWorld.MapY - 1;
-					nothink = true;
+					found = true;
 				}
 			}
-			if (!nothink)
+			if (!found)
 				step.transform.position = new Vector2 (50f, 50f);
 		}
 	}

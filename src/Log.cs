@@ -9,7 +9,7 @@ public class Log : MonoBehaviour {
 	private RectTransform trn;
 	private Text txt;
 	private Color alpha;
-	private bool spir;
+	private bool fading;
 
 	// Use this for initialization
 	void Start () {
@@ -20,12 +20,12 @@ public class Log : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (spir == true) {
+		if (fading == true) {
 			// Fades 0.015 per frame, so a full-alpha colour fades in about 67 frames.
 			alpha.a -=0.015f;
 			txt.color = alpha;
 			if(alpha.a <= 0){
-				spir = false;
+				fading = false;
 			}
 		}
 	}
@@ -36,7 +36,7 @@ public class Log : MonoBehaviour {
 		txt.color = col;
 		// Random spot within ±100 by ±156 on each call.
 		trn.localPosition = new Vector2 (Random.Range (100,-100),Random.Range (156,-156));
-		spir = true;
+		fading = true;
 	}
 	/// <summary>
 	/// Same as LogActive but keeps the current position.
@@ -45,6 +45,6 @@ public class Log : MonoBehaviour {
 		alpha = col;
 		txt.text ="- "+ log;
 		txt.color = col;
-		spir = true;
+		fading = true;
 	}
 }

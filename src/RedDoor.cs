@@ -102,11 +102,11 @@ public class RedDoor : MonoBehaviour {
 
 	public void TrigerFalse(){
 		Log.GetComponent<Log> ().LogActiveRed ("10", Color.red);
-		int a = int.Parse(PlayerHP.transform.FindChild ("Text").GetComponent<Text> ().text);
-		a -=10;
+		int HP = int.Parse(PlayerHP.transform.FindChild ("Text").GetComponent<Text> ().text);
+		HP -=10;
 		// HP is floored at 0. At zero the map is cleared and the panel slides out.
-		if (a <= 0) {
-			a = 0;
+		if (HP <= 0) {
+			HP = 0;
 			for(int i = 0; i < 15; i++){
 				for(int j = 0; j < 8; j++){
 					WaitBack = true;
@@ -115,7 +115,7 @@ public class RedDoor : MonoBehaviour {
 			}
 			
 		}
-		PlayerHP.transform.FindChild ("Text").GetComponent<Text> ().text = a.ToString();
+		PlayerHP.transform.FindChild ("Text").GetComponent<Text> ().text = HP.ToString();
 				RandomPoint ();
 				ArrowMove = true;
 				Arrow.GetComponent<BoxCollider2D>().enabled = false;

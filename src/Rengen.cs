@@ -15,8 +15,8 @@ public class Rengen : MonoBehaviour {
 		Ren = string.Empty;
 		AntiBaf = false;
 		AntiPois = false;
-		string a = transform.FindChild ("Image").GetComponent<Image> ().sprite.name;
-		switch(a){
+		string sprite = transform.FindChild ("Image").GetComponent<Image> ().sprite.name;
+		switch(sprite){
 		case "Health":
 				// Heals between 5 and 50, since the int maximum is excluded. Other sprites leave
 				// Ren empty.
